@@ -1,0 +1,11 @@
+using System.Web;
+
+namespace DS.Models
+{
+	public class CartModel
+	{
+		public int Id { get; set; }
+		public string Title { get; set; }
+		public int Quantity { get; set; }
+	}
+}

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DS.DataModel;
+using DS.Bases;
+using DS.Common;
+using DS.Models;
+using DS.Interfaces;
+
+namespace DS.Repositories{
+    public class ArticleRepository:BaseRepository, IArticleRepository
+      { 
+
+        #region IBaseBia
+
+
+
+        public ArticleModel Update(ArticleModel item)
+        {
+            var q = Getds_ArticleFromArticleModel(item);
+            if (q.Id == -1)
+            {
+                _db.AddTods_Article(q);
+                _db.SaveChanges();
+            }
+            else
+            {
+                
+                _db.SaveChanges();
+            }
+            return item;
+        }
+        public bool Delete(int itemId)
+        { 
+            var itemQuery = from i in _db.ds_Article where i.Id == itemId select i;
+            List<ds_Article> qResult = itemQuery.ToList();
+            if (qResult.Count() == 1)
+            {
+                try
+                {
+                    _db.ds_Article.DeleteObject(qResult[0]);
+                    _db.SaveChanges();
+                    return true;
+                }
+                catch 
+                {
+                    throw new Exception("Article:Delete");
+                }
+            }
+            else
+                return false;
+        }
+
+        public ArticleModel GetItemById(int id)
+        {
+            var itemQuery = from i in _db.ds_Article where i.Id == id select i;
+            List<ds_Article> qResult = itemQuery.ToList();
+            if (qResult.Count() == 1)
+                return qResult[0].ConvertToModel();
+            else
+                return null;
+        }
+
+        
+
+        public List<ArticleModel> GetList(int pageIndex =1, int pageSize=15)
+        {
+            List<ds_Article> questions = (
+                from q 
+                    in _db.ds_Article
+                orderby q.ArticleName
+                select q).Skip((pageIndex - 1) * pageSize).Take(pageSize).ToList();
+
+            return GetListArticleModelFromListDs_Article(questions);     
+        }
+
+
+
+        #endregion
+
+        #region Get Model From DataEntity
+        private List<ArticleModel> GetListArticleModelFromListDs_Article(List<ds_Article> entities)
+        {
+            List<ArticleModel> items = new List<ArticleModel>();
+            foreach (ds_Article entity in entities)
+                items.Add(entity.ConvertToModel());
+            return items;
+        }
+
+
+
+        private ds_Article Getds_ArticleFromArticleModel(ArticleModel entity)
+        {
+            ds_Article result;
+            if (entity.Id.HasValue)
+            {
+                result = _db.ds_Article.FirstOrDefault(d => d.Id == entity.Id);
+                result.Id = entity.Id.Value;
+                result.ArticleName = entity.ArticleName;
+                result.Body = entity.Body;
+                result.DateAdded = entity.DateAdded;
+                result.IsActive = entity.IsActive;
+
+            }
+            else
+            {
+                result = new ds_Article { Id = -1 };
+                result.ArticleName = entity.ArticleName;
+                result.Body = entity.Body;
+                result.IsActive = entity.IsActive;
+                result.DateAdded = DateTime.Now;
+              
+            }
+          return result;
+
+        }
+        #endregion
+
+
+
+    }
+}

@@ -1,0 +1,141 @@
+using System;
+using System.Collections.Generic;
+using System.Data.Objects;
+using System.Linq;
+using DS.DataModel;
+using DS.Bases;
+using DS.Common;
+using DS.Models;
+using DS.Interfaces;
+using System.Security.Cryptography;
+
+namespace DS.Repositories{
+    public class UserRepository:BaseRepository, IUserRepository
+      { 
+
+        #region IBaseBia
+
+
+
+        public UserModel Update(UserModel item)
+        {
+            var q = Getds_UserFromUserModel(item);
+            if (q.Id == -1)
+            {
+                _db.AddTods_User(q);
+                _db.SaveChanges();
+            }
+            else
+            {
+                
+                _db.SaveChanges();
+            }
+            return item;
+        }
+        public bool Delete(int itemId)
+        { 
+            var itemQuery = from i in _db.ds_User where i.Id == itemId select i;
+            List<ds_User> qResult = itemQuery.ToList();
+            if (qResult.Count() == 1)
+            {
+                try
+                {
+                    _db.ds_User.DeleteObject(qResult[0]);
+                    _db.SaveChanges();
+                    return true;
+                }
+                catch
+                { 
+                    return false;
+                }
+            }
+            else
+                return false;
+        }
+
+        public UserModel GetItemById(int id)
+        {
+            var itemQuery = from i in _db.ds_User where i.Id == id select i;
+            List<ds_User> qResult = itemQuery.ToList();
+            if (qResult.Count() == 1)
+                return qResult[0].ConvertToModel();
+            else
+                return null;
+        }
+
+        
+
+        public List<UserModel> GetList(int pageIndex =1, int pageSize=15)
+        {
+            List<ds_User> questions = (
+                from q 
+                    in _db.ds_User
+                orderby q.UserName
+                select q).Skip((pageIndex - 1) * pageSize).Take(pageSize).ToList();
+
+            return GetListUserModelFromListDs_User(questions);     
+        }
+
+        public UserModel GetUserByEmail(string email)
+        {
+            var itemQuery = from i in _db.ds_User where i.Email.Equals(email,StringComparison.CurrentCultureIgnoreCase) select i;
+            List<ds_User> qResult = itemQuery.ToList();
+            if (qResult.Count() == 1)
+                return qResult[0].ConvertToModel();
+            else
+                return null;
+        }
+
+        public UserModel GetUserByEmailAndPassword(string email,string password)
+        {
+            var itemQuery = from i in _db.ds_User where i.Email.Equals(email, StringComparison.CurrentCultureIgnoreCase) && i.Password.Equals(password, StringComparison.CurrentCultureIgnoreCase) select i;
+            List<ds_User> qResult = itemQuery.ToList();
+            if (qResult.Count() == 1)
+            {
+                 return qResult[0].ConvertToModel();
+          
+            }
+            else
+                return null;
+        }
+
+        #endregion
+
+        #region Get Model From DataEntity
+        private List<UserModel> GetListUserModelFromListDs_User(List<ds_User> entities)
+        {
+            List<UserModel> items = new List<UserModel>();
+            foreach (ds_User entity in entities)
+                items.Add(entity.ConvertToModel());
+            return items;
+        }
+
+
+
+        private ds_User Getds_UserFromUserModel(UserModel entity)
+        {
+            ds_User result;
+            if (entity.Id.HasValue)
+            {
+                result = _db.ds_User.FirstOrDefault(d => d.Id == entity.Id);
+                result.Id = entity.Id.Value;
+                result.UserName = entity.Name;
+                result.Email = entity.Email;
+                result.DisplayName = entity.DisplayName;
+                result.IsActived = entity.IsActived;
+                result.Role= (int)entity.Role;
+              
+            }
+            else
+            {
+                entity.Password = "password";
+                 result = ds_User.Createds_User(-1, entity.Name, entity.DisplayName, entity.Email, entity.Password, entity.IsActived, 0); 
+            }
+
+
+          return result;
+
+        }
+        #endregion
+    }
+}
