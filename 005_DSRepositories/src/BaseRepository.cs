@@ -1,5 +1,5 @@
 using System.Data.SqlClient;
-using System.Data.Objects;
+using System.Data.Entity.Core.Objects;
  
 namespace DS.Repositories
 {

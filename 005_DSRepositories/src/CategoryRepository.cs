@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.Objects;
+using System.Data.Entity.Core.Objects;
 using System.Linq;
 using DS.DataModel;
 using DS.Bases;
@@ -10,7 +10,7 @@ using DS.Models;
 using DS.Interfaces;
 
 namespace DS.Repositories{
-    public class CategoryRepository:BaseRepository, ICategoryRepository
+    public class CategoryRepository:BaseRepository, ICategory
       { 
 
         #region IBaseBia

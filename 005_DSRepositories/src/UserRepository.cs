@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Data.Objects;
+using System.Data.Entity.Core.Objects;
 using System.Linq;
 using DS.DataModel;
 using DS.Bases;
@@ -10,7 +10,7 @@ using DS.Interfaces;
 using System.Security.Cryptography;
 
 namespace DS.Repositories{
-    public class UserRepository:BaseRepository, IUserRepository
+    public class UserRepository:BaseRepository, IUser
       { 
 
         #region IBaseBia
