@@ -138,9 +138,9 @@ namespace DS.Repositories
             try
             {
                 ds_ProductImage d = new ds_ProductImage() { ImageName = imageName, ProductId = productId };
-                ProductImageModel m = new ProductImageModel() { Id = d.Id, ImageName = d.ImageName };
                 _db.AddTods_ProductImage(d);
                 _db.SaveChanges();
+                ProductImageModel m = new ProductImageModel() { Id = d.Id, ImageName = d.ImageName };
                 return m;
             }
             catch (Exception ex)
