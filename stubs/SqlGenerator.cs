@@ -79,21 +79,20 @@ namespace NpgsqlEF6
                     if (limit.Argument.ExpressionKind == DbExpressionKind.Sort || limit.Argument.ExpressionKind == DbExpressionKind.Skip)
                         return Select(limit.Argument) + " LIMIT " + Scalar(limit.Limit);
                     return Wrap(limit.Argument) + " LIMIT " + Scalar(limit.Limit);
-                case DbExpressionKind.InnerJoin:
                 case DbExpressionKind.LeftOuterJoin:
-                case DbExpressionKind.FullOuterJoin:
                     var join = (DbJoinExpression)e;
-                    var kind = e.ExpressionKind == DbExpressionKind.InnerJoin ? " INNER" : e.ExpressionKind == DbExpressionKind.LeftOuterJoin ? " LEFT OUTER" : " FULL OUTER";
                     return "SELECT " + Columns(join.Left, true) + ", " + Columns(join.Right, true) + " FROM " + From(join.Left)
-                        + kind + " JOIN " + From(join.Right) + " ON " + Scalar(join.JoinCondition);
+                        + " LEFT OUTER JOIN " + From(join.Right) + " ON " + Scalar(join.JoinCondition);
                 case DbExpressionKind.GroupBy:
                     var group = (DbGroupByExpression)e;
                     var names = ((RowType)((CollectionType)e.ResultType.EdmType).TypeUsage.EdmType).Properties.Select(p => Quote(p.Name)).ToList();
                     var items = group.Keys.Select(Scalar).Concat(group.Aggregates.Cast<DbFunctionAggregate>().Select(a => Call(a.Function, a.Arguments))).ToList();
                     return "SELECT " + string.Join(", ", items.Select((item, i) => item + " AS " + names[i])) + " FROM " + From(group.Input.Expression, group.Input.VariableName)
                         + (group.Keys.Count == 0 ? string.Empty : " GROUP BY " + string.Join(", ", group.Keys.Select(Scalar)));
-                default:
+                case DbExpressionKind.Scan:
                     return Wrap(e);
+                default:
+                    throw new NotSupportedException("Expression kind " + e.ExpressionKind);
             }
         }
 
@@ -222,17 +221,15 @@ namespace NpgsqlEF6
         }
 
         /// <summary>
-        /// Store functions keep their name; of the canonical ones, ToLower and Count are known.
+        /// The canonical functions ToLower and Count; COUNT is cast back to the Int32 that EF reads.
         /// </summary>
         string Call(EdmFunction function, IList<DbExpression> arguments)
         {
             var args = "(" + string.Join(", ", arguments.Select(Scalar)) + ")";
-            if (function.NamespaceName != "Edm")
-                return function.Name + args;
-            switch (function.Name)
+            switch (function.FullName)
             {
-                case "ToLower": return "LOWER" + args;
-                case "Count": return "CAST(COUNT" + args + " AS int4)";
+                case "Edm.ToLower": return "LOWER" + args;
+                case "Edm.Count": return "CAST(COUNT" + args + " AS int4)";
                 default: throw new NotSupportedException("Function " + function.FullName);
             }
         }
