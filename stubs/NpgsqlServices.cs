@@ -6,7 +6,6 @@ using System.Data.Entity.Core.Common.CommandTrees;
 using System.Data.Entity.Core.Metadata.Edm;
 using System.Linq;
 using System.Xml;
-using Npgsql;
 
 namespace NpgsqlEF6
 {

@@ -173,8 +173,10 @@ namespace DS.Tests
             var json = Json(controller.SafeView("Index", "rings"));
             Assert.Equal(new[] { "success", "<p>rings</p>" }, new[] { json.resultMessage, json.html });
 
-            Assert.Equal(new[] { "success", "<p/>" }, new[] { Json(controller.JsonResultSuccess("<p/>")).resultMessage, Json(controller.JsonResultSuccess("<p/>")).html });
-            Assert.Equal(new[] { "failure", "gone" }, new[] { Json(controller.JsonResultFailure("gone")).resultMessage, Json(controller.JsonResultFailure("gone")).errorMsg });
+            json = Json(controller.JsonResultSuccess("<p/>"));
+            Assert.Equal(new[] { "success", "<p/>" }, new[] { json.resultMessage, json.html });
+            json = Json(controller.JsonResultFailure("gone"));
+            Assert.Equal(new[] { "failure", "gone" }, new[] { json.resultMessage, json.errorMsg });
         }
 
         [Fact]

@@ -50,7 +50,7 @@ namespace Example.Controllers
             try
             {
                 if (articles.Delete(id))
-                    return JsonResultSuccess(RenderPartialViewToString("_Index", articles.GetList()));
+                    return SafeView("Index", articles.GetList());
                 return JsonResultFailure("The article was not found.");
             }
             catch (Exception ex)
