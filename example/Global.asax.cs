@@ -20,17 +20,14 @@ namespace Example
         }
 
         /// <summary>
-        /// Makes the user when missing; a new user has the password "password" and gets its role by an edit.
+        /// Makes the user when missing; a new user has the password "password".
         /// </summary>
         static void AddUser(string email, string name, UserRole role)
         {
             var users = new UserRepository();
             if (users.GetUserByEmail(email) != null)
                 return;
-            users.Update(new UserModel { Name = name.ToLower(), DisplayName = name, Email = email, IsActived = true });
-            var user = users.GetUserByEmail(email);
-            user.Role = role;
-            users.Update(user);
+            users.Update(new UserModel { Name = name.ToLower(), DisplayName = name, Email = email, IsActived = true, Role = role });
         }
     }
 }

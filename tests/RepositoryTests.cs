@@ -62,6 +62,12 @@ namespace DS.Tests
             new CategoryRepository().Update(gold);
             Assert.Equal("Yellow gold", new CategoryRepository().GetItemById(gold.Id.Value).CategoryName);
 
+            categories = new CategoryRepository();
+            var silver = categories.GetList().Single(c => c.CategoryName == "Silver");
+            silver.ParentCategoryId = null;
+            categories.Update(silver);
+            Assert.Equal(new[] { "Necklaces", "Rings", "Silver" }, new CategoryRepository().GetTree().Select(c => c.CategoryName));
+
             Assert.Throws<ExceptionWrapper>(() => new CategoryRepository().Delete(rings.Id.Value));
             Assert.True(new CategoryRepository().Delete(gold.Id.Value));
             Assert.False(new CategoryRepository().Delete(gold.Id.Value));
@@ -110,17 +116,20 @@ namespace DS.Tests
         }
 
         [Fact]
-        public void UsersStartWithDefaultPasswordAndAreFoundWhateverTheCase()
+        public void UsersKeepAHashedPasswordAndAreFoundWhateverTheEmailCase()
         {
             var users = new UserRepository();
             var ann = new UserModel { Name = "ann", DisplayName = "Ann", Email = "Ann@Shop.com", Password = "chosen", IsActived = true };
             users.Update(ann);
             users.Update(new UserModel { Name = "bob", DisplayName = "Bob", Email = "bob@shop.com", IsActived = true });
-            Assert.Equal("password", ann.Password);
+            using (var db = new DSE())
+                Assert.DoesNotContain(db.ds_User.ToList(), u => u.Password == "chosen" || u.Password == "password");
 
-            ann = new UserRepository().GetUserByEmailAndPassword("ann@shop.COM", "PassWord");
+            Assert.NotNull(new UserRepository().GetUserByEmailAndPassword("bob@shop.com", "password"));
+            ann = new UserRepository().GetUserByEmailAndPassword("ann@shop.COM", "chosen");
             Assert.Equal(UserRole.Unknown, ann.Role);
-            Assert.Null(new UserRepository().GetUserByEmailAndPassword("ann@shop.com", "chosen"));
+            Assert.Null(new UserRepository().GetUserByEmailAndPassword("ann@shop.com", "Chosen"));
+            Assert.Null(new UserRepository().GetUserByEmailAndPassword("ann@shop.com", "password"));
             Assert.Null(new UserRepository().GetUserByEmail("nobody@shop.com"));
 
             ann.Role = UserRole.Admin;

@@ -22,6 +22,7 @@ namespace DS.Repositories{
             {
                 _db.AddTods_Article(q);
                 _db.SaveChanges();
+                item.Id = q.Id;
             }
             else
             {
@@ -95,6 +96,7 @@ namespace DS.Repositories{
             if (entity.Id.HasValue)
             {
                 result = _db.ds_Article.FirstOrDefault(d => d.Id == entity.Id);
+                if (result == null) throw new Exception("Article:Update");
                 result.Id = entity.Id.Value;
                 result.ArticleName = entity.ArticleName;
                 result.Body = entity.Body;

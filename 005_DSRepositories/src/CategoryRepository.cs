@@ -24,6 +24,7 @@ namespace DS.Repositories{
             {
                 _db.AddTods_Category(q);
                 _db.SaveChanges();
+                item.Id = q.Id;
             }
             else
             {
@@ -47,7 +48,7 @@ namespace DS.Repositories{
                 }
                 catch (Exception ex)
                 {
-                    throw new ExceptionWrapper(new List<Error> { new Error("1", ex.InnerException.Message) });
+                    throw new ExceptionWrapper(new List<Error> { new Error("1", (ex.InnerException ?? ex).Message) });
                 }
             }
             else
@@ -119,6 +120,7 @@ namespace DS.Repositories{
             if (entity.Id.HasValue)
             {
                 result = _db.ds_Category.FirstOrDefault(d => d.Id == entity.Id);
+                if (result == null) throw new Exception("Category:Update");
                 result.Id = entity.Id.Value;
                 result.CategoryName = entity.CategoryName;
             }
@@ -133,6 +135,8 @@ namespace DS.Repositories{
             {
                 result.ds_Category2 = _db.ds_Category.Where(i => i.Id == entity.ParentCategoryId).First();
             }
+            else
+                result.ParentCategoryId = null;
 
 
             return result; 

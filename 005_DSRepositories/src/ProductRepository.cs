@@ -18,6 +18,7 @@ namespace DS.Repositories
             {
                 _db.AddTods_Product(d);
                 _db.SaveChanges();
+                item.Id = d.Id;
             }
             else
                 _db.SaveChanges();
@@ -83,6 +84,7 @@ namespace DS.Repositories
             if (entity.Id.HasValue)
             {
                 d = _db.ds_Product.Where(i => i.Id == entity.Id).FirstOrDefault();
+                if (d == null) throw new Exception("Product:Update");
                 d.Id = entity.Id.Value;
                 d.ProductName = entity.ProductName;
                 d.DescriptionShort = entity.DescriptionShort;
@@ -145,8 +147,8 @@ namespace DS.Repositories
             }
             catch (Exception ex)
             {
-                // Any failure here gives null instead of an exception.
-                return null;
+                // The cause goes on as the inner exception.
+                throw new Exception("ProductImage:Add", ex);
             }
         }
     }

@@ -24,6 +24,7 @@ namespace DS.Repositories{
             {
                 _db.AddTods_User(q);
                 _db.SaveChanges();
+                item.Id = q.Id;
             }
             else
             {
@@ -88,8 +89,8 @@ namespace DS.Repositories{
 
         public UserModel GetUserByEmailAndPassword(string email,string password)
         {
-            var itemQuery = from i in _db.ds_User where i.Email.Equals(email, StringComparison.CurrentCultureIgnoreCase) && i.Password.Equals(password, StringComparison.CurrentCultureIgnoreCase) select i;
-            List<ds_User> qResult = itemQuery.ToList();
+            var itemQuery = from i in _db.ds_User where i.Email.Equals(email, StringComparison.CurrentCultureIgnoreCase) select i;
+            List<ds_User> qResult = itemQuery.ToList().Where(i => i.Password == HashPassword(password, i.Password)).ToList();
             if (qResult.Count() == 1)
             {
                  return qResult[0].ConvertToModel();
@@ -118,6 +119,7 @@ namespace DS.Repositories{
             if (entity.Id.HasValue)
             {
                 result = _db.ds_User.FirstOrDefault(d => d.Id == entity.Id);
+                if (result == null) throw new Exception("User:Update");
                 result.Id = entity.Id.Value;
                 result.UserName = entity.Name;
                 result.Email = entity.Email;
@@ -128,13 +130,27 @@ namespace DS.Repositories{
             }
             else
             {
-                entity.Password = "password";
-                 result = ds_User.Createds_User(-1, entity.Name, entity.DisplayName, entity.Email, entity.Password, entity.IsActived, 0); 
+                entity.Password = entity.Password ?? "password";
+                 result = ds_User.Createds_User(-1, entity.Name, entity.DisplayName, entity.Email, HashPassword(entity.Password, null), entity.IsActived, (int)entity.Role); 
             }
 
 
           return result;
 
+        }
+
+        /// <summary>
+        /// Salted PBKDF2 hash kept as "salt:hash" in Base64; the salt is read from a stored hash, or new when it is null.
+        /// </summary>
+        private static string HashPassword(string password, string stored)
+        {
+            byte[] salt = new byte[16];
+            if (stored == null)
+                new RNGCryptoServiceProvider().GetBytes(salt);
+            else
+                salt = Convert.FromBase64String(stored.Split(':')[0]);
+            using (var hash = new Rfc2898DeriveBytes(password, salt, 10000))
+                return Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(hash.GetBytes(32));
         }
         #endregion
     }
