@@ -115,11 +115,16 @@ namespace DS.Tests
         }
 
         [Fact]
-        public void CurrentUserIsKeptInTheSessionTheControllerHandsOver()
+        public void CurrentUserAndCartsAreKeptInTheSessionTheControllerHandsOver()
         {
             Executing("GET", "Index", UserRole.Admin);
             Assert.True(((UserModel)http.Session["CurrentUser"]).IsAdmin);
             Assert.Same(http.Session["CurrentUser"], SiteSettings.Instance.CurrentUser);
+
+            SiteSettings.Instance.Carts.Add(new CartModel { Id = 1, Title = "Ring", Quantity = 2 });
+            Assert.Same(http.Session["Carts"], SiteSettings.Instance.Carts);
+            SiteSettings.Instance.SessionWrapper = new Session();
+            Assert.Empty(SiteSettings.Instance.Carts);
         }
 
         [Fact]
@@ -186,15 +191,15 @@ namespace DS.Tests
             Assert.Equal(string.Empty, html.GetErrorMessages());
 
             controller.Errors(new ExceptionWrapper(new List<Error> { new Error("Name", "Name is taken"), new Error("Email", "Email is wrong") }));
-            controller.SystemError(new InvalidOperationException("Database is down"));
+            controller.SystemError(new InvalidOperationException("The value '<b>1x</b>' is not valid for Id."));
             Assert.Equal(new[] { "Name", "Email", "System error" }, controller.ModelState.Keys);
-            Assert.Equal("<ul><li>Name is taken</li><li>Email is wrong</li><li>Database is down</li></ul>", html.GetErrorMessages());
+            Assert.Equal("<ul><li>Name is taken</li><li>Email is wrong</li><li>The value &#39;&lt;b&gt;1x&lt;/b&gt;&#39; is not valid for Id.</li></ul>", html.GetErrorMessages());
         }
 
         [Fact]
         public void HtmlHelpersWriteTheirMarkup()
         {
-            var model = new ArticleModel { Body = "<b>Shine</b>" };
+            var model = new ArticleModel { Body = "<b>Shine</b> &amp; </textarea>" };
             var viewData = new ViewDataDictionary<ArticleModel>(model);
             var container = new ViewPage<ArticleModel> { ViewData = viewData };
             var html = new HtmlHelper<ArticleModel>(new ViewContext(controller.ControllerContext, new View(), viewData, controller.TempData, TextWriter.Null), container);
@@ -203,7 +208,7 @@ namespace DS.Tests
             Assert.Equal("<a class=\"logo\" href=\"/shop\"><img alt=\"Shop\" src=\"/Images/38.png\" width=\"16\" /></a>", html.DSImageLink("~/shop", "~/Images/38.png", "Shop", new { @class = "logo" }, new { width = 16 }));
             Assert.Equal("<img alt=\"Ring\" src=\"/Images/01.png\" />", html.DSImage("~/Images/01.png", "Ring"));
             Assert.Equal("<img class=\"icon\" src=\"/Images/05.png\" />", html.DSImage("~/Images/05.png", new { @class = "icon" }));
-            Assert.Equal("<textarea class=\"MCE Body\" data-val=\"true\" id=\"Body\" name=\"Body\" style=\"width:80%\"><b>Shine</b></textarea>", html.TinyEditorFor(m => m.Body).ToHtmlString());
+            Assert.Equal("<textarea class=\"MCE Body\" data-val=\"true\" id=\"Body\" name=\"Body\" style=\"width:80%\">&lt;b&gt;Shine&lt;/b&gt; &amp;amp; &lt;/textarea&gt;</textarea>", html.TinyEditorFor(m => m.Body).ToHtmlString());
 
             ShopController.IndexCalls = 0;
             Assert.Equal(string.Empty, html.RenderControlAction<ShopController>(c => c.Index()));

@@ -55,7 +55,7 @@ namespace DS {
 					Exception exception = modelError.Exception;
 
 					TagBuilder li = new TagBuilder("li");
-					li.InnerHtml = errorMessage;
+					li.SetInnerText(errorMessage);
 
 					ul.InnerHtml += li.ToString();
 				}
@@ -72,7 +72,7 @@ namespace DS {
 		/// <returns></returns>
 		public static MvcHtmlString TinyEditorFor<TModel, TProperty>(this HtmlHelper<TModel> helper, Expression<Func<TModel, TProperty>> expression) {
 			TagBuilder textarea = new TagBuilder("textarea");
-			textarea.InnerHtml = GetValue(helper, expression);
+			textarea.SetInnerText(GetValue(helper, expression));
 			textarea.Attributes["data-val"] = "true";
 			textarea.Attributes["id"] = MemberName(expression);
 			textarea.Attributes["name"] = MemberName(expression);

@@ -22,7 +22,13 @@ namespace DS
 			}
 		}
 
-		public List<CartModel> Carts = new List<CartModel>();
+		public List<CartModel> Carts {
+			get {
+				if (SessionWrapper["Carts"] == null)
+					SessionWrapper["Carts"] = new List<CartModel>();
+				return SessionWrapper["Carts"] as List<CartModel>;
+			}
+		}
 
 		#region --- Images ---
 		/// <summary>
