@@ -27,7 +27,7 @@ case "${1:-}" in
       DEBIAN_FRONTEND=noninteractive apt-get install -y -q $need
     fi
     dotnet build "$site/Example.csproj"
-    bash "$site/../004_DSDataModel/db.sh"
+    bash "$site/../DS.DataModel/db.sh"
     stop
     mkdir -p "$run"
     fastcgi-mono-server4 /applications=/:"$site"/ /socket=tcp:127.0.0.1:$fastcgi_port > "$run/fastcgi.log" 2>&1 &
