@@ -11,7 +11,7 @@ namespace DS.Repositories{
     public class ArticleRepository:BaseRepository, IArticleRepository
       { 
 
-        #region IBaseBia
+        #region IBaseMidel
 
 
 
@@ -66,13 +66,13 @@ namespace DS.Repositories{
 
         public List<ArticleModel> GetList(int pageIndex =1, int pageSize=15)
         {
-            List<ds_Article> questions = (
+            List<ds_Article> articles = (
                 from q 
                     in _db.ds_Article
                 orderby q.ArticleName
                 select q).Skip((pageIndex - 1) * pageSize).Take(pageSize).ToList();
 
-            return GetListArticleModelFromListDs_Article(questions);     
+            return GetListArticleModelFromListDs_Article(articles);     
         }
 
 
@@ -90,26 +90,26 @@ namespace DS.Repositories{
 
 
 
-        private ds_Article Getds_ArticleFromArticleModel(ArticleModel entity)
+        private ds_Article Getds_ArticleFromArticleModel(ArticleModel model)
         {
             ds_Article result;
-            if (entity.Id.HasValue)
+            if (model.Id.HasValue)
             {
-                result = _db.ds_Article.FirstOrDefault(d => d.Id == entity.Id);
+                result = _db.ds_Article.FirstOrDefault(d => d.Id == model.Id);
                 if (result == null) throw new Exception("Article:Update");
-                result.Id = entity.Id.Value;
-                result.ArticleName = entity.ArticleName;
-                result.Body = entity.Body;
-                result.DateAdded = entity.DateAdded;
-                result.IsActive = entity.IsActive;
+                result.Id = model.Id.Value;
+                result.ArticleName = model.ArticleName;
+                result.Body = model.Body;
+                result.DateAdded = model.DateAdded;
+                result.IsActive = model.IsActive;
 
             }
             else
             {
                 result = new ds_Article { Id = -1 };
-                result.ArticleName = entity.ArticleName;
-                result.Body = entity.Body;
-                result.IsActive = entity.IsActive;
+                result.ArticleName = model.ArticleName;
+                result.Body = model.Body;
+                result.IsActive = model.IsActive;
                 result.DateAdded = DateTime.Now;
               
             }

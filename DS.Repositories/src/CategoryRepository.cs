@@ -13,7 +13,7 @@ namespace DS.Repositories{
     public class CategoryRepository:BaseRepository, ICategory
       { 
 
-        #region IBaseBia
+        #region IBaseMidel
 
 
 
@@ -69,23 +69,23 @@ namespace DS.Repositories{
 
         public List<CategoryModel> GetList(int pageIndex = 1, int pageSize = 15)
         {
-            List<ds_Category> questions = (
+            List<ds_Category> categories = (
                 from q 
                     in _db.ds_Category.Include("ds_Category2")
                 orderby q.CategoryName
                 select q).Skip((pageIndex - 1) * pageSize).Take(pageSize).ToList();
 
-            return GetListCategoryModelFromListDs_Category(questions);     
+            return GetListCategoryModelFromListDs_Category(categories);     
         }
 
         public List<CategoryModel> GetTree()
         {
-            List<ds_Category> questions = (
+            List<ds_Category> categories = (
               from q 
                   in _db.ds_Category.Include("ds_Category2")
                where q.ds_Category2 == null select q).OrderBy(i => i.CategoryName).ToList();
 
-            return GetListCategoryModelFromListDs_Category(questions);
+            return GetListCategoryModelFromListDs_Category(categories);
 
         }
 
@@ -114,26 +114,26 @@ namespace DS.Repositories{
 
 
 
-        private ds_Category Getds_CategoryFromCategoryModel(CategoryModel entity)
+        private ds_Category Getds_CategoryFromCategoryModel(CategoryModel model)
         {
             ds_Category result;
-            if (entity.Id.HasValue)
+            if (model.Id.HasValue)
             {
-                result = _db.ds_Category.FirstOrDefault(d => d.Id == entity.Id);
+                result = _db.ds_Category.FirstOrDefault(d => d.Id == model.Id);
                 if (result == null) throw new Exception("Category:Update");
-                result.Id = entity.Id.Value;
-                result.CategoryName = entity.CategoryName;
+                result.Id = model.Id.Value;
+                result.CategoryName = model.CategoryName;
             }
             else
             {
                 result = new ds_Category { Id = -1 };
-                result.CategoryName = entity.CategoryName;
+                result.CategoryName = model.CategoryName;
             }
 
 
-            if (entity.ParentCategoryId.HasValue)
+            if (model.ParentCategoryId.HasValue)
             {
-                result.ds_Category2 = _db.ds_Category.Where(i => i.Id == entity.ParentCategoryId).First();
+                result.ds_Category2 = _db.ds_Category.Where(i => i.Id == model.ParentCategoryId).First();
             }
             else
                 result.ParentCategoryId = null;

@@ -78,35 +78,35 @@ namespace DS.Repositories
             return models;
         }
 
-        private ds_Product Getds_ProductFromProductModel(ProductModel entity)
+        private ds_Product Getds_ProductFromProductModel(ProductModel model)
         {
             ds_Product d;
-            if (entity.Id.HasValue)
+            if (model.Id.HasValue)
             {
-                d = _db.ds_Product.Where(i => i.Id == entity.Id).FirstOrDefault();
+                d = _db.ds_Product.Where(i => i.Id == model.Id).FirstOrDefault();
                 if (d == null) throw new Exception("Product:Update");
-                d.Id = entity.Id.Value;
-                d.ProductName = entity.ProductName;
-                d.DescriptionShort = entity.DescriptionShort;
-                d.DescriptionLong = entity.DescriptionLong;
-                d.IsActive = entity.IsActive;
+                d.Id = model.Id.Value;
+                d.ProductName = model.ProductName;
+                d.DescriptionShort = model.DescriptionShort;
+                d.DescriptionLong = model.DescriptionLong;
+                d.IsActive = model.IsActive;
             }
             else
             {
                 d = new ds_Product() { Id = -1 };
-                d.DescriptionShort = entity.DescriptionShort;
-                d.DescriptionLong = entity.DescriptionLong;
-                d.IsActive = entity.IsActive;
-                d.ProductName = entity.ProductName;
+                d.DescriptionShort = model.DescriptionShort;
+                d.DescriptionLong = model.DescriptionLong;
+                d.IsActive = model.IsActive;
+                d.ProductName = model.ProductName;
                 // DateAdded is set only when the product is created and is left unchanged on
                 // edits.
                 d.DateAdded = DateTime.Now;
             }
             // The category changes only when a positive id matches a row. Otherwise a loaded
             // product keeps its current category.
-            if (entity.CategoryId > 0)
+            if (model.CategoryId > 0)
             {
-                IQueryable<ds_Category> category = _db.ds_Category.Where(i => i.Id == entity.CategoryId);
+                IQueryable<ds_Category> category = _db.ds_Category.Where(i => i.Id == model.CategoryId);
                 if (category.Count() > 0)
                     d.ds_Category = category.First();
             }

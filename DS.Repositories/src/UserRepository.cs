@@ -13,7 +13,7 @@ namespace DS.Repositories{
     public class UserRepository:BaseRepository, IUser
       { 
 
-        #region IBaseBia
+        #region IBaseMidel
 
 
 
@@ -68,13 +68,13 @@ namespace DS.Repositories{
 
         public List<UserModel> GetList(int pageIndex =1, int pageSize=15)
         {
-            List<ds_User> questions = (
+            List<ds_User> users = (
                 from q 
                     in _db.ds_User
                 orderby q.UserName
                 select q).Skip((pageIndex - 1) * pageSize).Take(pageSize).ToList();
 
-            return GetListUserModelFromListDs_User(questions);     
+            return GetListUserModelFromListDs_User(users);     
         }
 
         public UserModel GetUserByEmail(string email)
@@ -113,25 +113,25 @@ namespace DS.Repositories{
 
 
 
-        private ds_User Getds_UserFromUserModel(UserModel entity)
+        private ds_User Getds_UserFromUserModel(UserModel model)
         {
             ds_User result;
-            if (entity.Id.HasValue)
+            if (model.Id.HasValue)
             {
-                result = _db.ds_User.FirstOrDefault(d => d.Id == entity.Id);
+                result = _db.ds_User.FirstOrDefault(d => d.Id == model.Id);
                 if (result == null) throw new Exception("User:Update");
-                result.Id = entity.Id.Value;
-                result.UserName = entity.Name;
-                result.Email = entity.Email;
-                result.DisplayName = entity.DisplayName;
-                result.IsActived = entity.IsActived;
-                result.Role= (int)entity.Role;
+                result.Id = model.Id.Value;
+                result.UserName = model.Name;
+                result.Email = model.Email;
+                result.DisplayName = model.DisplayName;
+                result.IsActived = model.IsActived;
+                result.Role= (int)model.Role;
               
             }
             else
             {
-                entity.Password = entity.Password ?? "password";
-                 result = ds_User.Createds_User(-1, entity.Name, entity.DisplayName, entity.Email, HashPassword(entity.Password, null), entity.IsActived, (int)entity.Role); 
+                model.Password = model.Password ?? "password";
+                 result = ds_User.Createds_User(-1, model.Name, model.DisplayName, model.Email, HashPassword(model.Password, null), model.IsActived, (int)model.Role); 
             }
 
 

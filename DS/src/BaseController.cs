@@ -70,7 +70,7 @@ namespace DS
 			modelState.AddModelError("System error", ex.Message);
 		}
 
-		#region --- DS* Viewews ---
+		#region --- DS* Views ---
 
 		public ActionResult SafeView(string _view, object model)
 		{

@@ -11,17 +11,17 @@ namespace DS {
 		}
 		public static string DSImageLink(this HtmlHelper html, string LinkUrl, string imageURL, string alternateText, object linkHtmlAttributes, object imageHtmlAttributes) {
 			/* Declare and initialize variables */
-			UrlHelper linkURL = new UrlHelper(html.ViewContext.RequestContext);
+			UrlHelper urlHelper = new UrlHelper(html.ViewContext.RequestContext);
 			TagBuilder linkContainer = new TagBuilder("a");
 			TagBuilder image = new TagBuilder("img");
 
 			/* Set properties for image */
-			image.MergeAttribute("src", linkURL.Content(imageURL));
+			image.MergeAttribute("src", urlHelper.Content(imageURL));
 			image.MergeAttribute("alt", alternateText);
 			image.MergeAttributes(new RouteValueDictionary(imageHtmlAttributes));
 
 			/* Set properties for the desired link */
-			linkContainer.MergeAttribute("href", linkURL.Content(LinkUrl));
+			linkContainer.MergeAttribute("href", urlHelper.Content(LinkUrl));
 			linkContainer.InnerHtml = image.ToString(TagRenderMode.SelfClosing);
 			linkContainer.MergeAttributes(new RouteValueDictionary(linkHtmlAttributes));
 

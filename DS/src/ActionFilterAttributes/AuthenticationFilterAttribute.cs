@@ -18,7 +18,7 @@ namespace DS.ActionFilterAttributes
             var isDemo = (SiteSettings.Instance.CurrentUser != null) && SiteSettings.Instance.CurrentUser.IsDemo;
             if (isDemo)
             {
-                var fakeContrller = new FakeController();
+                var fakeController = new FakeController();
 
                 // Only POST counts as a change; a demo POST gets a JSON failure, and any other
                 // demo request gets an empty page.
@@ -26,11 +26,11 @@ namespace DS.ActionFilterAttributes
                 if (isChanges)
                 {
 
-                    filterContext.Result = fakeContrller.FakeJson(new JsonModel { resultMessage = JsonResultMessage.Failure, errorMsg = "Demo User does not have permition to create/delete/update records." });
+                    filterContext.Result = fakeController.FakeJson(new JsonModel { resultMessage = JsonResultMessage.Failure, errorMsg = "Demo User does not have permition to create/delete/update records." });
                 }
                 else
                 {
-                    filterContext.Result = fakeContrller.FakeContent();
+                    filterContext.Result = fakeController.FakeContent();
                 }
             }
            
