@@ -142,8 +142,7 @@ namespace DS.Repositories
                 ds_ProductImage d = new ds_ProductImage() { ImageName = imageName, ProductId = productId };
                 _db.AddTods_ProductImage(d);
                 _db.SaveChanges();
-                ProductImageModel m = new ProductImageModel() { Id = d.Id, ImageName = d.ImageName };
-                return m;
+                return new ProductImageModel() { Id = d.Id, ImageName = d.ImageName };
             }
             catch (Exception ex)
             {

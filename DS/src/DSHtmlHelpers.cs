@@ -51,11 +51,8 @@ namespace DS {
 
 			foreach (ModelState modelState in helper.ViewData.ModelState.Values) {
 				foreach (ModelError modelError in modelState.Errors) {
-					string errorMessage = modelError.ErrorMessage;
-					Exception exception = modelError.Exception;
-
 					TagBuilder li = new TagBuilder("li");
-					li.SetInnerText(errorMessage);
+					li.SetInnerText(modelError.ErrorMessage);
 
 					ul.InnerHtml += li.ToString();
 				}
@@ -116,7 +113,7 @@ namespace DS {
 			object target = Activator.CreateInstance(typeof(TController));
 			//invoke the actual requested action
 			System.Reflection.MethodInfo method = typeof(TController).GetMethod("Index");
-			object result = method.Invoke(target, new object[0]);
+			method.Invoke(target, new object[0]);
 
 			return string.Empty;
 		}

@@ -10,18 +10,16 @@ namespace DS.Libraries
 	{
 		public string GetMD5Hash(string input)
 		{
-			var x = new System.Security.Cryptography.MD5CryptoServiceProvider();
+			var md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
 
 			var data = System.Text.Encoding.UTF8.GetBytes(input);
-			data = x.ComputeHash(data);
+			data = md5.ComputeHash(data);
 
 			var ret = new StringBuilder();
 			foreach (var b in data)
 				ret.Append(b.ToString("x2").ToLower());
 
-			var result = ret.ToString();
-
-			return result;
+			return ret.ToString();
 		}
 	}
 }

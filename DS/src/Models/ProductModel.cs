@@ -29,8 +29,7 @@ namespace DS.Models
 
 		public IEnumerable<ValidationResult> Validate(ValidationContext validationContext)
 		{
-			var errors = new List<ValidationResult>();
-			return errors;
+			return new List<ValidationResult>();
 		}
 	}
 	//end of ProductModel

@@ -71,28 +71,24 @@ namespace DS.Models
             var result = new List<ValidationResult>();
             
 
-            string name = Name;
             // A fresh context per member, whose MemberName ties each result and its Display name
             // to the right field.
             validationContext = new ValidationContext(this, null, null);
             validationContext.MemberName = "Name";
-            Validator.TryValidateProperty(name, validationContext, result);
+            Validator.TryValidateProperty(Name, validationContext, result);
 
 
-            string displayName = DisplayName;
             validationContext = new ValidationContext(this, null, null);
             validationContext.MemberName = "DisplayName";
-            Validator.TryValidateProperty(displayName, validationContext, result);
+            Validator.TryValidateProperty(DisplayName, validationContext, result);
 
-            string email = Email;
             validationContext = new ValidationContext(this, null, null);
             validationContext.MemberName = "Email";
-            Validator.TryValidateProperty(email, validationContext, result);
+            Validator.TryValidateProperty(Email, validationContext, result);
 
-            var password = Password;
             validationContext = new ValidationContext(this, null, null);
             validationContext.MemberName = "Password";
-            Validator.TryValidateProperty(password, validationContext, result);
+            Validator.TryValidateProperty(Password, validationContext, result);
 
             return result;
         }
