@@ -88,8 +88,8 @@ namespace DS {
 		/// <param name="expression"></param>
 		/// <returns></returns>
 		private static string GetValue<TModel, TProperty>(HtmlHelper<TModel> helper, Expression<Func<TModel, TProperty>> expression) {
-			var pi = (System.Linq.Expressions.MemberExpression)(expression.Body);
-			String name = pi.Member.Name;
+			var memberExpression = (System.Linq.Expressions.MemberExpression)(expression.Body);
+			String name = memberExpression.Member.Name;
 
 			TModel model = helper.ViewData.Model;
 			object propertyValue = typeof(TModel).GetProperty(name).GetValue(model, null);
